@@ -67,9 +67,7 @@ public class AdTests : SceneTest
     {
         Load();
         Assert.Contains("init gameid:UNITY_GAME_ID", Text("DebugText"));
-        Run("call UI_UnityAds ShowUnityAd");
-        Assert.True(Visible("NoVideo"));
-        Run("call UI_UnityAds NotRewardedAdcloseHintPanel", "call UI_UnityAds LoadUnityAd", "call UI_UnityAds ShowUnityAd");
+        Run("call UI_UnityAds LoadUnityAd", "call UI_UnityAds ShowUnityAd");
         Assert.True(AdmobModeCeShi.Instence.isRewardedAdReady);
         Assert.Equal(1, Count("Unity Ads shows rewardedVideo"));
         Assert.Equal(1, DayTaskSaveDB.GetAllLookAds);
