@@ -213,15 +213,10 @@ public class DayTaskItem : MonoBehaviour
             Debug.Log("任务领取了");
             this.gameObject.SetActive(false);
         }
-        // The header text is hidden and the finish event is sent on every redraw that finds all
-        // three flags set.
+        // The header text is hidden on every redraw that finds all three flags set.
         if (DayTaskSaveDB.GetFirstDayTaskIdFinish == 1 &&DayTaskSaveDB.GetDaySecoedTaskIdFinish == 1 && DayTaskSaveDB.GetDayThreeTaskIdFinish == 1)
         {
             m_DayTaskText.SetActive(false);
-            if (UmengAnalytics.Instence != null)
-            {
-                UmengAnalytics.Instence.AnalyticsEvent("DaliyTaskFinish");
-            }
           
         }
     }
@@ -262,9 +257,14 @@ public class DayTaskItem : MonoBehaviour
         {
             DayTaskSaveDB.SetDayThreeTaskIdFinish(1);
         }
+        // The finish event is sent once, on the claim that sets the last of the three flags.
         if (DayTaskSaveDB.GetFirstDayTaskIdFinish == 1 && DayTaskSaveDB.GetDaySecoedTaskIdFinish == 1 && DayTaskSaveDB.GetDayThreeTaskIdFinish == 1)
         {
             m_DayTaskText.SetActive(false);
+            if (UmengAnalytics.Instence != null)
+            {
+                UmengAnalytics.Instence.AnalyticsEvent("DaliyTaskFinish");
+            }
         }
         ControllerDayTask.Instence.LoadDayTaskDB();
         this.gameObject.SetActive(false);

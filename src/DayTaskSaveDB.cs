@@ -7,6 +7,7 @@
  * when the day has changed.
  */
 using System;
+using System.Globalization;
 using UnityEngine;
 
 
@@ -398,13 +399,13 @@ public class DayTaskSaveDB
     }
 
     /// <summary>
-    /// Saves the local time as text in the current culture's default format. GetChangeDayTask reads
-    /// it back with DateTime.Parse.
+    /// Saves the local time as text in the invariant culture's format. GetChangeDayTask reads it back
+    /// with the same culture, so a change of device language or region between sessions still reads it.
     /// </summary>
     static public void SaveDate()
     {
         DateTime nowDate = System.DateTime.Now;
-        PlayerPrefs.SetString("Today", nowDate.ToString());
+        PlayerPrefs.SetString("Today", nowDate.ToString(CultureInfo.InvariantCulture));
     }
 
     /// <summary>
@@ -424,7 +425,7 @@ public class DayTaskSaveDB
         }
         else
         {
-            DateTime saveDate = DateTime.Parse(ChangeDyaTask);
+            DateTime saveDate = DateTime.Parse(ChangeDyaTask, CultureInfo.InvariantCulture);
             DateTime nowDate = System.DateTime.Now;
             Debug.Log(saveDate);
             Debug.Log(nowDate);

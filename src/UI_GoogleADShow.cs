@@ -72,6 +72,7 @@ public class UI_GoogleADShow : MonoBehaviour
     }
 
     private string adsID;
+    private string interstitialAdsID;
 
     public void OnGUI()
     {
@@ -113,7 +114,7 @@ public class UI_GoogleADShow : MonoBehaviour
     public void RequestInterstitial(string placementID)
     {
 
-        this.adsID = placementID;
+        this.interstitialAdsID = placementID;
 
 
 #if UNITY_ANDROID
@@ -243,13 +244,13 @@ public class UI_GoogleADShow : MonoBehaviour
 
         print("加载失败+标记: " + args.Message);
 
-        if (adsID == "ADMOB_INTERSTITIAL_UNIT_ID")
+        if (interstitialAdsID == "ADMOB_INTERSTITIAL_UNIT_ID")
         {
             m_ReLoadInterstitialFBAds.LoadInterstitial("FB_INTERSTITIAL_PLACEMENT_ID_2");
         }
 
 
-        if (adsID == "ADMOB_INTERSTITIAL_UNIT_ID_2")
+        if (interstitialAdsID == "ADMOB_INTERSTITIAL_UNIT_ID_2")
         {
             LoadUnityAdCount++;
             if (LoadUnityAdCount <= 1)

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -161,7 +162,9 @@ public class DailyTaskTests : SceneTest
     [Fact]
     public void NewDay_DrawsFreshTasksAndClearsProgress_SameDayKeepsThem()
     {
-        PlayerPrefs.SetString("Today", DateTime.Now.AddDays(-1).ToString());
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("en-US");
+        PlayerPrefs.SetString("Today", DateTime.Now.AddDays(-1).ToString(CultureInfo.InvariantCulture));
         DayTaskSaveDB.SetFirstDayTaskIdFinish(1);
         DayTaskSaveDB.SetDayThreeTaskIdFinish(1);
         DayTaskSaveDB.SetAllPlayGame(1);
@@ -175,7 +178,10 @@ public class DailyTaskTests : SceneTest
 
         DayTaskSaveDB.SetAllOpenBox(2);
         DayTaskSaveDB.SetFirstDayTaskIdFinish(1);
+        // The device's region changes between the two starts of the same day.
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
         Load();
+        CultureInfo.CurrentCulture = culture;
         Assert.Equal(ids, ControllerDayTask.Instence.DayTaskIdList);
         Assert.Equal(2, DayTaskSaveDB.GetAllOpenBox);
         Assert.Equal(1, DayTaskSaveDB.GetFirstDayTaskIdFinish);
