@@ -30,7 +30,7 @@ public class UI_GoogleADShow : MonoBehaviour
     private InterstitialAd interstitial;
     private RewardBasedVideoAd rewardBasedVideo;
 
-    void SetBannerPst()
+    void SetBannerPosition()
     {
         x = 0;
 
@@ -41,11 +41,10 @@ public class UI_GoogleADShow : MonoBehaviour
 
     public void Start()
     {
-        SetBannerPst();
+        SetBannerPosition();
 
 #if UNITY_ANDROID
-        string appId;
-        appId = "ADMOB_APP_ID";
+        string appId = "ADMOB_APP_ID";
 
         MobileAds.SetiOSAppPauseOnBackground(true);
 
@@ -68,7 +67,7 @@ public class UI_GoogleADShow : MonoBehaviour
     private float deltaTime = 0.0f;
     public void Update()
     {
-        deltaTime += ((Time.deltaTime - deltaTime)) * 0.1f;
+        deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
     }
 
     private string adsID;
@@ -89,7 +88,6 @@ public class UI_GoogleADShow : MonoBehaviour
 
 #if UNITY_ANDROID
 
-        string adUnitId = placementID;
         // Clean up banner ad before creating a new one.
         if (this.bannerView != null)
         {
@@ -97,7 +95,7 @@ public class UI_GoogleADShow : MonoBehaviour
         }
 
         // Create a 320x50 banner at the bottom of the screen.
-        this.bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
+        this.bannerView = new BannerView(placementID, AdSize.Banner, AdPosition.Bottom);
 
         // Register for ad events.
         this.bannerView.OnAdLoaded += this.HandleAdLoaded;
@@ -118,7 +116,6 @@ public class UI_GoogleADShow : MonoBehaviour
 
 
 #if UNITY_ANDROID
-        string adUnitId = placementID; ;
         print(placementID + "标记");
         // Clean up interstitial ad before creating a new one.
         if (this.interstitial != null)
@@ -127,7 +124,7 @@ public class UI_GoogleADShow : MonoBehaviour
         }
 
         // Create an interstitial.
-        this.interstitial = new InterstitialAd(adUnitId);
+        this.interstitial = new InterstitialAd(placementID);
 
         // Register for ad events.
         this.interstitial.OnAdLoaded += this.HandleInterstitialLoaded;
@@ -149,10 +146,9 @@ public class UI_GoogleADShow : MonoBehaviour
 
 
 #if UNITY_ANDROID
-        string adUnitId = placementID;
         print(placementID + "标记ID");
 
-        this.rewardBasedVideo.LoadAd(this.CreateAdRequest(), adUnitId);
+        this.rewardBasedVideo.LoadAd(this.CreateAdRequest(), placementID);
 #endif
     }
 
