@@ -34,7 +34,7 @@ public class UI_UnityAds : MonoBehaviour
     /// Each ShowMsg call appends to this buffer and nothing clears it, so DeBugText shows every
     /// message since start, not only the latest.
     /// </summary>
-    private StringBuilder s = new StringBuilder();
+    private StringBuilder messages = new StringBuilder();
 
     public AdEnum lastAdEnum;
 
@@ -71,8 +71,8 @@ public class UI_UnityAds : MonoBehaviour
         // With no debug Text assigned, messages are dropped, not buffered.
         if (DeBugText != null)
         {
-            s.AppendLine(txt);
-            DeBugText.text = s.ToString();
+            messages.AppendLine(txt);
+            DeBugText.text = messages.ToString();
         }
     }
 
@@ -272,10 +272,10 @@ public class UI_UnityAds : MonoBehaviour
         HintPanel.SetActive(false);
         // Example: a close at t=0 reloads and sets the count to 1; a close at t=4 only hides; once
         // the timer resets it at t=10, the next close reloads again.
-        if (isClickOkCount == 0)
+        if (clickOkCount == 0)
         {
             ReLoadRewardedFBAds();
-            isClickOkCount++;
+            clickOkCount++;
             Invoke("SetClickCountToZero", 10f);
         }
 
@@ -289,10 +289,10 @@ public class UI_UnityAds : MonoBehaviour
         HintPanel.SetActive(false);
     }
 
-    private int isClickOkCount;
+    private int clickOkCount;
     private void SetClickCountToZero()
     {
-        isClickOkCount = 0;
+        clickOkCount = 0;
     }
 
 }
