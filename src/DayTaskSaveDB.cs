@@ -416,16 +416,16 @@ public class DayTaskSaveDB
     /// </summary>
     static public int GetChangeDayTask()
     {
-        string ChangeDyaTask = PlayerPrefs.GetString("Today", null);
-        Debug.Log(ChangeDyaTask);
-        if (string.IsNullOrEmpty(ChangeDyaTask))
+        string savedDateText = PlayerPrefs.GetString("Today", null);
+        Debug.Log(savedDateText);
+        if (string.IsNullOrEmpty(savedDateText))
         {
             SaveDate();
             return 1;
         }
         else
         {
-            DateTime saveDate = DateTime.Parse(ChangeDyaTask, CultureInfo.InvariantCulture);
+            DateTime saveDate = DateTime.Parse(savedDateText, CultureInfo.InvariantCulture);
             DateTime nowDate = System.DateTime.Now;
             Debug.Log(saveDate);
             Debug.Log(nowDate);

@@ -11,7 +11,7 @@ public class GotTaskAward : MonoBehaviour
     public Text m_currentCoinText;
     DayTaskItem m_DayTaskItem;
     AchiveTaskItem m_AchiveTaskItem;
-    bool isDatTask;
+    bool isDayTask;
 
     void Start ()
     {
@@ -24,13 +24,13 @@ public class GotTaskAward : MonoBehaviour
         m_currentCoinText.text = "+$" + coin;
         m_DayTaskItem = dayTaskItem;
         m_AchiveTaskItem = achiveTaskItem;
-        isDatTask = isDay;
+        isDayTask = isDay;
     }
 
     public void ClickGotBtn()
     {
         Debug.Log("加钱");
-        if (isDatTask)
+        if (isDayTask)
         {
             m_DayTaskItem.GotTaskAward();
         }
