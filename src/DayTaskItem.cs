@@ -109,9 +109,9 @@ public class DayTaskItem : MonoBehaviour
         LoadCurrentTaskFinishCount(E_TaskType);
         // Progress is capped at the target before this division, so the slider stays between 0 and
         // 1. For example, 7 of 20 gives 0.35.
-        sliderValue = (float)currentTaskFinishCount / (float)needFinishCount;
+        sliderValue = (float)currentTaskFinishCount / needFinishCount;
         m_Slider.value = sliderValue;
-        m_SliderText.text = currentTaskFinishCount + "/" + (float)needFinishCount;
+        m_SliderText.text = currentTaskFinishCount + "/" + needFinishCount;
         CurrentTaskFinishRate();
         AwardGot();
     }
